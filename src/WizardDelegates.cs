@@ -15,6 +15,8 @@ namespace Syvetix.WizardControl
 	public delegate void ButtonChangeDelegate(object sender, WizardButton wb, WizardButtonState bs);
 	
 	public delegate void WizardFinishDelegate(object sender, WizardButton lastbutton);	
+
+	public delegate void PageLoadDelegate(object sender, PageLoadEventArgs e);
 	
 	public enum NavigationDirection
 	{
