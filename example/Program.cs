@@ -16,6 +16,10 @@ namespace Example
 			Name="NamePage";
 			WizTitle="Your name";
 			WizDescription="Type your name, then press Next.";
+			WizardPageStyle style=new WizardPageStyle();
+			style.HeadingColor=Color.LightSteelBlue;
+			style.TitleFont=new Font(FontFamily.GenericSansSerif,14,FontStyle.Bold);
+			ApplySkin(style);
 			name.Name="name";
 			name.Location=new Point(20,20);
 			name.Width=200;

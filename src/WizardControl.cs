@@ -21,8 +21,10 @@ namespace Syvetix.WizardControl
 		private WizardPage current=null;
 		private Stack history=new Stack();
 
-		private Panel header,content,navigation;
+		private Panel header,content,navigation,split;
 		private Label title,description;
+		private Font titleFont;
+		private PictureBox thumbnail;
 		private FlowLayoutPanel buttonbar;
 		private Button[] buttons=new Button[6];
 
@@ -62,7 +64,8 @@ namespace Syvetix.WizardControl
 		}
 
 		/// <summary>
-		/// Shows the current page's title, description and buttons.
+		/// Shows the current page's title, description, buttons, layout and style.  An empty color,
+		/// a null font or a null image keeps the control's own look.
 		/// </summary>
 		public void RefreshPage()
 		{
@@ -72,6 +75,34 @@ namespace Syvetix.WizardControl
 			if (display==null) { display=WizardButtonSets.StandardButtons; }
 			buttonbar.Controls.Clear();
 			foreach (WizardButton wb in display) { buttonbar.Controls.Add(buttons[(int)wb]); }
+
+			header.Visible=current.PageLayout!=WizardPageLayout.None;
+			split.Visible=current.PageLayout==WizardPageLayout.Split;
+			split.Width=(int)(Width*current.PercentSplit/100);
+			split.BackColor=current.WizSecondaryColor;
+			split.BackgroundImage=current.SecondaryImage;
+			header.BackColor=current.WizHeadingColor.IsEmpty ? Color.White : current.WizHeadingColor;
+			header.BackgroundImage=current.TitleImage;
+			title.ForeColor=current.WizTitleColor;
+			title.Font=current.WizTitleFont!=null ? current.WizTitleFont : titleFont;
+			description.ForeColor=current.WizDescriptionColor;
+			description.Font=current.WizDescriptionFont;
+			navigation.BackColor=current.WizNavigationColor;
+			content.BackColor=current.WizContentColor;
+
+			Orientation o=current.ThumbnailOrientation;
+			thumbnail.Image=current.Thumbnail;
+			thumbnail.Visible=current.Thumbnail!=null && o!=Orientation.None;
+			if (o==Orientation.BottomLeft || o==Orientation.BottomRight) { thumbnail.Parent=navigation; }
+			else { thumbnail.Parent=header; }
+			if (o==Orientation.TopLeft || o==Orientation.BottomLeft) { thumbnail.Dock=DockStyle.Left; }
+			else { thumbnail.Dock=DockStyle.Right; }
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			if (current!=null) { split.Width=(int)(Width*current.PercentSplit/100); }
 		}
 
 		public void ChangeButton(WizardButton wb, WizardButtonState bs)
@@ -170,12 +201,19 @@ namespace Syvetix.WizardControl
 			content=new Panel();
 			navigation=new Panel();
 			buttonbar=new FlowLayoutPanel();
+			split=new Panel();
+			thumbnail=new PictureBox();
 
 			title.Name="title";
 			title.Dock=DockStyle.Top;
-			title.Font=new Font(Font,FontStyle.Bold);
+			titleFont=new Font(Font,FontStyle.Bold);
+			title.Font=titleFont;
+			title.BackColor=Color.Transparent;
 			description.Name="description";
 			description.Dock=DockStyle.Fill;
+			description.BackColor=Color.Transparent;
+			thumbnail.Name="thumbnail";
+			thumbnail.SizeMode=PictureBoxSizeMode.AutoSize;
 			header.Name="header";
 			header.Dock=DockStyle.Top;
 			header.Height=56;
@@ -185,6 +223,9 @@ namespace Syvetix.WizardControl
 
 			content.Name="content";
 			content.Dock=DockStyle.Fill;
+			split.Name="split";
+			split.Dock=DockStyle.Left;
+			split.Visible=false;
 
 			buttonbar.Name="buttonbar";
 			buttonbar.Dock=DockStyle.Fill;
@@ -204,6 +245,7 @@ namespace Syvetix.WizardControl
 
 			Controls.Add(content);
 			Controls.Add(header);
+			Controls.Add(split);
 			Controls.Add(navigation);
 			Size=new Size(503,450);
 		}

@@ -217,6 +217,26 @@ namespace Syvetix.WizardControl
 			get { return state; }
 		}
 
+		/// <summary>
+		/// Takes every setting of the style, and shows it when this page is the one showing.
+		/// </summary>
+		public void ApplySkin(WizardPageStyle style)
+		{
+			WizHeadingColor=style.HeadingColor;
+			WizNavigationColor=style.NavColor;
+			ThumbnailOrientation=style.ThumbnailOrientation;
+			WizSecondaryColor=style.DecorColor;
+			WizTitleFont=style.TitleFont;
+			WizDescriptionFont=style.DescFont;
+			WizTitleColor=style.TitleColor;
+			WizDescriptionColor=style.DescColor;
+			PercentSplit=style.PercentSplit;
+			Thumbnail=style.Thumbnail;
+			SecondaryImage=style.DecorImage;
+			TitleImage=style.TitleImage;
+			if (wc!=null && wc.CurrentPage==this) { wc.RefreshPage(); }
+		}
+
 		public virtual string WizGetHelp() { 
 			return null; 
 		}

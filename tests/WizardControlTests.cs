@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -140,6 +141,50 @@ namespace Syvetix.WizardControl.Tests
 			Wizard.Click(wc,WizardButton.Next);
 			Assert.Same(a,wc.CurrentPage);
 			Assert.Null(b.WizardControl);
+			wc.FindForm().Dispose();
+		}
+
+		[Fact]
+		public void RefreshPageShowsPageStyle()
+		{
+			TestPage plain=new TestPage("plain"),skinned=new TestPage("skinned");
+			skinned.PageLayout=WizardPageLayout.Split;
+			WizardControl wc=Wizard.Show();
+			wc.Start(new TestFactory(new WizardState(),plain,skinned));
+			Control header=Wizard.Find(wc,"header"),title=Wizard.Find(wc,"title"),split=Wizard.Find(wc,"split");
+			Control navigation=Wizard.Find(wc,"navigation"),thumbnail=Wizard.Find(wc,"thumbnail");
+			Color heading=header.BackColor,nav=navigation.BackColor;
+			Font font=title.Font;
+			Assert.False(split.Visible);
+
+			Wizard.Click(wc,WizardButton.Next);
+			WizardPageStyle style=new WizardPageStyle();
+			style.HeadingColor=Color.Navy;
+			style.NavColor=Color.Gray;
+			style.DecorColor=Color.Green;
+			style.TitleColor=Color.Yellow;
+			style.TitleFont=new Font(FontFamily.GenericSerif,14);
+			style.PercentSplit=25;
+			style.Thumbnail=new Bitmap(8,8);
+			style.ThumbnailOrientation=Orientation.BottomLeft;
+			skinned.ApplySkin(style);
+			Assert.Equal(Color.Navy,header.BackColor);
+			Assert.Equal(Color.Gray,navigation.BackColor);
+			Assert.Equal(Color.Yellow,title.ForeColor);
+			Assert.Same(style.TitleFont,title.Font);
+			Assert.True(split.Visible);
+			Assert.Equal(Color.Green,split.BackColor);
+			Assert.Equal((int)(wc.Width*0.25),split.Width);
+			Assert.True(split.Right<=header.Left);
+			Assert.Same(navigation,thumbnail.Parent);
+			Assert.Equal(DockStyle.Left,thumbnail.Dock);
+
+			Wizard.Click(wc,WizardButton.Prev);
+			Assert.Equal(heading,header.BackColor);
+			Assert.Equal(nav,navigation.BackColor);
+			Assert.Equal(font,title.Font);
+			Assert.False(split.Visible);
+			Assert.False(thumbnail.Visible);
 			wc.FindForm().Dispose();
 		}
 	}
