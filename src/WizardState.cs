@@ -26,23 +26,27 @@ namespace Syvetix.WizardControl
       {
         System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(FileName));
       }
+      FileStream fs = null;
       try
       {
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream fs = new FileStream(FileName, FileMode.Create);
+        fs = new FileStream(FileName, FileMode.Create);
         bf.Serialize(fs, this);
-        fs.Close();
       }
       catch (Exception e)
       {
         throw new Exception("Error saving settings.  Wizard settings will not be saved.  Please make sure that all classes found within your state class are serializable and have a default constructor.", e);
+      }
+      finally
+      {
+        if (fs != null) { fs.Close(); }
       }
     }
     public static WizardState LoadState(Type type) { return LoadState(type, false); }
     public static WizardState LoadState(Type type, bool saveifnewed)
     {
       string filename = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Syvetix\WizardStates\" + type.Name + ".bin";
-      if (!File.Exists(filename)) { return (WizardState) type.Assembly.CreateInstance(type.FullName); }
+      if (!File.Exists(filename) && !saveifnewed) { return (WizardState) type.Assembly.CreateInstance(type.FullName); }
       WizardState ws = null;
       if (File.Exists(filename))
       {

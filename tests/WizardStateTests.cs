@@ -26,10 +26,11 @@ namespace Syvetix.WizardControl.Tests
 		}
 
 		[Fact]
-		public void EmptyOrDamagedFileGivesFreshState()
+		public void MissingEmptyOrDamagedFileGivesFreshState()
 		{
 			string file=Wizard.StateFile(Wizard.TempAppData(),typeof(TestState));
-			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			Assert.True(WizardState.LoadState(typeof(TestState),true).Persist);
+			Assert.True(File.Exists(file));
 			File.WriteAllText(file,"");
 			Assert.Empty(WizardState.LoadState(typeof(TestState)).hashVars);
 			Assert.Equal(0,new FileInfo(file).Length);

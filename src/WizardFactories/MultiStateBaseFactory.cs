@@ -35,7 +35,7 @@ namespace Syvetix.WizardControl.WizardFactories
         types=defaultState.GetType().Assembly.GetTypes();
         foreach (Type t in types)
         {
-          if (t.IsSubclassOf(typeof(WizardPage))) 
+          if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract) 
           {
             wp=(WizardPage)Activator.CreateInstance(t);
             pages.Add(wp.Name,wp);
@@ -52,7 +52,7 @@ namespace Syvetix.WizardControl.WizardFactories
             types=s.GetType().Assembly.GetTypes();
             foreach (Type t in types)
             {
-              if (t.IsSubclassOf(typeof(WizardPage)))
+              if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract)
               {
                 wp=(WizardPage)Activator.CreateInstance(t);
                 if (!pages.Contains(wp.Name)) { pages.Add(wp.Name,wp); }
@@ -85,7 +85,7 @@ namespace Syvetix.WizardControl.WizardFactories
 				if (ws != null) { ws.SaveState(); }
 				if (otherStates != null)
 				{
-					foreach (WizardState s in otherStates) { s.SaveState(); }
+					foreach (WizardState s in otherStates) { if (s != null) { s.SaveState(); } }
 				}
 			}
 			catch (Exception e)
@@ -134,7 +134,7 @@ namespace Syvetix.WizardControl.WizardFactories
 			foreach (Type t in types)
 			{
 				before=System.DateTime.Now;
-				if (t.IsSubclassOf(typeof(WizardPage))) 
+				if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract) 
 				{
 					WizardPage wp=(WizardPage)Activator.CreateInstance(t);
 					pages.Add(wp.Name,wp);
@@ -174,7 +174,7 @@ namespace Syvetix.WizardControl.WizardFactories
 					Type[] types=state.GetType().Assembly.GetTypes();
           foreach (Type t in types)
           {
-            if (t.IsSubclassOf(typeof(WizardPage))) 
+            if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract) 
             {
               WizardPage wp=(WizardPage)Activator.CreateInstance(t);
               if (!pages.Contains(wp.Name)) { pages.Add(wp.Name,wp); }
@@ -241,7 +241,7 @@ namespace Syvetix.WizardControl.WizardFactories
       Type[] types=ws.GetType().Assembly.GetTypes();
       foreach (Type t in types)
       {
-        if (t.IsSubclassOf(typeof(WizardPage))) 
+        if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract) 
         {
 					if (OnlyCacheInNamespace && (t.Namespace!=ws.GetType().Namespace)) { continue; }
           WizardPage wp=(WizardPage)Activator.CreateInstance(t);
