@@ -47,7 +47,7 @@ namespace Syvetix.WizardControl.WizardFactories
       {
         foreach (WizardState s in otherStates)
         {
-          if (s==null) { continue; }
+          if (s!=null)
           {
             types=s.GetType().Assembly.GetTypes();
             foreach (Type t in types)
