@@ -128,22 +128,15 @@ namespace Syvetix.WizardControl.WizardFactories
       ws.Persist=true;
 
 			//create each page in the factory and save it into a hashtable
-			System.Collections.Generic.List<string> datalist=new System.Collections.Generic.List<string>();
 			Type[] types=wizardStateType.Assembly.GetTypes();
-			System.DateTime before;
 			foreach (Type t in types)
 			{
-				before=System.DateTime.Now;
 				if (t.IsSubclassOf(typeof(WizardPage)) && !t.IsAbstract) 
 				{
 					WizardPage wp=(WizardPage)Activator.CreateInstance(t);
 					pages.Add(wp.Name,wp);
-          TimeSpan ts = System.DateTime.Now - before;
-          datalist.Add(wp.Name + "\t" + ts.TotalMilliseconds.ToString());
 				}				
 			}
-
-			datalist.ToString();
 		}
 
 		public override void SaveState()
