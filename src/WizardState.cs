@@ -86,8 +86,7 @@ namespace Syvetix.WizardControl
       get
       {
         string appData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-        string file = appData + @"\Syvetix\WizardStates\" + this.GetType().Name + ".bin";
-        return file;
+        return appData + @"\Syvetix\WizardStates\" + this.GetType().Name + ".bin";
       }
     }
     public static void LoadControls(System.Windows.Forms.Control parent, Hashtable statehash, bool recursive)
