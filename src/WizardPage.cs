@@ -19,7 +19,7 @@ namespace Syvetix.WizardControl
 		private Color cNavigation;
 		private Color cContent;
 		private Color cSecondary;
-		private Orientation tnailo;
+		private Orientation thumbnailorientation;
 
 		private string statename;
 
@@ -68,7 +68,7 @@ namespace Syvetix.WizardControl
 			cNavigation=Color.Empty;
 			cContent=Color.Empty;
 			cSecondary=Color.Empty;
-			tnailo=Orientation.WizardControlDefault;
+			thumbnailorientation=Orientation.WizardControlDefault;
 			layout=WizardPageLayout.WizardControlDefault;
 		}	
 		
@@ -167,7 +167,7 @@ namespace Syvetix.WizardControl
 		}
 		
 		string macrostep=null;
-		string type=null;
+		string filetype=null;
 
 		public virtual string MacroStep
 		{
@@ -177,14 +177,14 @@ namespace Syvetix.WizardControl
 
 		public virtual string FileType
 		{
-			get { return type; }
-			set { type=value;}
+			get { return filetype; }
+			set { filetype=value;}
 		}
 
 		public virtual Orientation ThumbnailOrientation
 		{
-			get { return tnailo; }
-			set { tnailo=value;}
+			get { return thumbnailorientation; }
+			set { thumbnailorientation=value;}
 		}
 
 		public virtual WizardPageLayout PageLayout
